@@ -1,0 +1,160 @@
+using log4net.Config;
+using log4net;
+using log4net.Appender;
+using System;
+
+namespace Torritix.SupportAssist.Client.Logger
+{
+    /// <summary>
+    /// This class is used to log the message.
+    /// </summary>
+    public class Logger : ILogger
+    {
+        /// <summary>
+        /// Each Logger has its own log4net logger by name, but the file path it sets below applies
+        /// to every file appender on the shared root.
+        /// </summary>
+        private readonly ILog _log;
+
+        /// <summary>
+        /// Initializes a new instance of the Logger 
+        /// </summary>
+        /// <param name="type">Class information from where the log is recorded.</param>
+        /// <param name="logFilePath">The file to be used to write the logs.</param>
+        public Logger(string type, string logFilePath = null)
+        {
+            _log = log4net.LogManager.GetLogger(type);
+            SetLogPath(type, logFilePath);
+        }
+
+        /// <summary>
+        /// This method will replace the log file path with given log file path
+        /// </summary>
+        /// <param name="path">Logger name; the OsRecovery log file is used when it contains "osrecovery".</param>
+        /// <param name="logFilePath">Log file path attribute specified will be used to log</param>
+        private void SetLogPath(string path,string logFilePath)
+        {
+            // Any failure here (a null logger name, a bad config, a root that is not a Hierarchy)
+            // is swallowed, so construction never throws.
+            try
+            {
+                // Default log file.
+                string filePath = !string.IsNullOrWhiteSpace(logFilePath) ? logFilePath
+                                        : System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Torritix", "SupportAssist", "Agent", "logs", "Application", "SupportAssistAgent.log");
+                // Any logger name containing "osrecovery", in any case, goes to the OsRecovery log
+                // even when the caller passed a file path.
+                if (path.ToLower().Contains("osrecovery"))
+                {
+                    // OsRecovery log file.
+                    filePath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Torritix", "SupportAssist", "Agent", "logs", "OsRecovery", "OsRecovery.log");
+                }
+
+                // Reloads the config each time, so the appender path set below is the newest one
+                // and applies to all loggers made so far.
+                XmlConfigurator.Configure();
+                foreach (IAppender appender in ((log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository()).Root.Appenders)
+                {
+                    if (appender is FileAppender)
+                    {
+                        var fileAppender = (FileAppender)appender;
+                        // Each new Logger points every root FileAppender at its own path, so only
+                        // the path from the last constructor call is used by all loggers.
+                        fileAppender.File = filePath;
+                        fileAppender.AppendToFile = true;
+                        // The new File and AppendToFile values take effect only once the appender
+                        // is reactivated.
+                        fileAppender.ActivateOptions();
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                // Nothing to do.
+            }
+        }
+
+        /// <summary>
+        /// This method logs the given message as information
+        /// </summary>
+        /// <param name="message">object to be logged.</param>
+        public void Info(object message)
+        {
+            if (!IsSensitiveMessage(message))
+            {
+                _log.Info(message);
+            }
+        }
+
+        /// <summary>
+        /// This method logs the given message as debug info
+        /// </summary>
+        /// <param name="message">object to be logged.</param>
+        public void Debug(object message)
+        {
+            if (!IsSensitiveMessage(message))
+            {
+                _log.Debug(message);
+            }
+        }
+
+        /// <summary>
+        /// This method logs the given message as a warning
+        /// </summary>
+        /// <param name="message">object to be logged.</param>
+        public void Warn(object message)
+        {
+            if (!IsSensitiveMessage(message))
+            {
+                _log.Warn(message);
+            }
+        }
+
+        /// <summary>
+        /// This method logs the given message as an error
+        /// </summary>
+        /// <param name="message">object to be logged.</param>
+        public void Error(object message)
+        {
+            if (!IsSensitiveMessage(message))
+            {
+                _log.Error(message);
+            }
+        }
+
+        /// <summary>
+        /// This method logs the given message as an error
+        /// </summary>
+        /// <param name="message">object to be logged.</param>
+        public void Fatal(object message)
+        {
+            if (!IsSensitiveMessage(message))
+            {
+                _log.Fatal(message);
+            }
+        }
+
+        /// <summary>
+        /// This method is used to check whether object param is sensitive message or not
+        /// </summary>
+        /// <param name="obj">object</param>
+        /// <returns>returns true in case obj is sensitive message.</returns>
+        private static bool IsSensitiveMessage(object obj)
+        {
+            // A null message is not treated as sensitive and is passed on to log4net.
+            if (obj == null)
+            {
+                return false;
+            }
+            // Matching is case-insensitive and on substrings, so "Tokenizer done" or "usernames
+            // loaded" are dropped too.
+            var message = obj.ToString().ToLowerInvariant();
+            // The proxy terms already contain "password" or "secretcode", so these checks only add
+            // "proxyuser".
+            if (message.Contains("username") || message.Contains("secretcode") || message.Contains("password") || message.Contains("token") || message.Contains("proxyuser") || message.Contains("proxypassword") || message.Contains("proxysecretcode"))
+            {
+                return true;
+            }
+            return false;
+        }
+    }
+}
