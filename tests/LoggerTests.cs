@@ -6,8 +6,8 @@ using Torritix.SupportAssist.Client.Logger;
 namespace Torritix.SupportAssist.Client.Tests
 {
     /// <summary>
-    /// LogManager keeps the first path given for the whole process and each new Logger re-points every
-    /// appender, so these tests share one log file, run one at a time and make their loggers before they log.
+    /// LogManager keeps the first path given for the whole process, so these tests share one log file and
+    /// run one at a time.
     /// </summary>
     public class LoggerTests
     {
@@ -83,6 +83,9 @@ namespace Torritix.SupportAssist.Client.Tests
             var unnamed = new Logger.Logger("Agent.Default");
             unnamed.Info("default " + mark);
             Assert.Contains("default " + mark, Read(Path.Combine(LogsFolder, "Application", "SupportAssistAgent.log")));
+
+            later.Info("still " + mark);
+            Assert.Contains("still " + mark, Read(LogPath));
         }
     }
 }

@@ -57,18 +57,21 @@ namespace Torritix.SupportAssist.Client.Logger
                 }
             }
             // The first non-empty path given wins, and later callers' paths are ignored. Reading
-            // and writing _logFilePath happen outside the lock.
-            if (!string.IsNullOrEmpty(_logFilePath))
+            // and writing _logFilePath happen inside the lock.
+            lock (Lock)
             {
-                // Assigning the logfilepath as default with when create new instance. Even though logfilepath passed from caller side.
-                return new Logger(type, _logFilePath);
-            }
-            else
-            {
-                // A null or empty path is stored as well, so the next caller can still set the
-                // path.
-                _logFilePath = logFilePath;
-                return new Logger(type, logFilePath);
+                if (!string.IsNullOrEmpty(_logFilePath))
+                {
+                    // Assigning the logfilepath as default with when create new instance. Even though logfilepath passed from caller side.
+                    return new Logger(type, _logFilePath);
+                }
+                else
+                {
+                    // A null or empty path is stored as well, so the next caller can still set the
+                    // path.
+                    _logFilePath = logFilePath;
+                    return new Logger(type, logFilePath);
+                }
             }
         }
 

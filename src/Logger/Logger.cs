@@ -11,8 +11,8 @@ namespace Torritix.SupportAssist.Client.Logger
     public class Logger : ILogger
     {
         /// <summary>
-        /// Each Logger has its own log4net logger by name, but the file path it sets below applies
-        /// to every file appender on the shared root.
+        /// Each Logger has its own log4net logger by name, which holds the file appenders for the
+        /// file path it sets below.
         /// </summary>
         private readonly ILog _log;
 
@@ -49,21 +49,26 @@ namespace Torritix.SupportAssist.Client.Logger
                     filePath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Torritix", "SupportAssist", "Agent", "logs", "OsRecovery", "OsRecovery.log");
                 }
 
-                // Reloads the config each time, so the appender path set below is the newest one
-                // and applies to all loggers made so far.
+                // Reloads the config each time, so the root gets new appenders for this logger.
                 XmlConfigurator.Configure();
-                foreach (IAppender appender in ((log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository()).Root.Appenders)
+                var root = ((log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository()).Root;
+                var logger = (log4net.Repository.Hierarchy.Logger)_log.Logger;
+                // Closes the appenders an earlier Logger of the same name got.
+                logger.RemoveAllAppenders();
+                foreach (IAppender appender in root.Appenders.ToArray())
                 {
                     if (appender is FileAppender)
                     {
                         var fileAppender = (FileAppender)appender;
-                        // Each new Logger points every root FileAppender at its own path, so only
-                        // the path from the last constructor call is used by all loggers.
+                        // Each new Logger points the root's new FileAppenders at its own path and
+                        // moves them to its own log4net logger, so a Logger made later does not change it.
                         fileAppender.File = filePath;
                         fileAppender.AppendToFile = true;
                         // The new File and AppendToFile values take effect only once the appender
                         // is reactivated.
                         fileAppender.ActivateOptions();
+                        root.RemoveAppender(fileAppender);
+                        logger.AddAppender(fileAppender);
                     }
                 }
             }
