@@ -30,9 +30,9 @@ namespace Torritix.SupportAssist.Client.Logger
         /// <summary>
         /// This method will replace the log file path with given log file path
         /// </summary>
-        /// <param name="path">Logger name; the OsRecovery log file is used when it contains "osrecovery".</param>
+        /// <param name="loggerName">Logger name; the OsRecovery log file is used when it contains "osrecovery".</param>
         /// <param name="logFilePath">Log file path attribute specified will be used to log</param>
-        private void SetLogPath(string path,string logFilePath)
+        private void SetLogPath(string loggerName,string logFilePath)
         {
             // Any failure here (a null logger name, a bad config, a root that is not a Hierarchy)
             // is swallowed, so construction never throws.
@@ -43,7 +43,7 @@ namespace Torritix.SupportAssist.Client.Logger
                                         : System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Torritix", "SupportAssist", "Agent", "logs", "Application", "SupportAssistAgent.log");
                 // Any logger name containing "osrecovery", in any case, goes to the OsRecovery log
                 // even when the caller passed a file path.
-                if (path.ToLower().Contains("osrecovery"))
+                if (loggerName.ToLower().Contains("osrecovery"))
                 {
                     // OsRecovery log file.
                     filePath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Torritix", "SupportAssist", "Agent", "logs", "OsRecovery", "OsRecovery.log");
