@@ -57,9 +57,8 @@ namespace Torritix.SupportAssist.Client.Logger
                 logger.RemoveAllAppenders();
                 foreach (IAppender appender in root.Appenders.ToArray())
                 {
-                    if (appender is FileAppender)
+                    if (appender is FileAppender fileAppender)
                     {
-                        var fileAppender = (FileAppender)appender;
                         // Each new Logger points the root's new FileAppenders at its own path and
                         // moves them to its own log4net logger, so a Logger made later does not change it.
                         fileAppender.File = filePath;
