@@ -47,9 +47,7 @@ namespace Torritix.SupportAssist.Client.Logger
                         // The pid and version properties are set once per process so layouts can
                         // print them for every logger.
                         log4net.GlobalContext.Properties["pid"] = Process.GetCurrentProcess().Id;
-                        var assemblyName = Assembly.GetExecutingAssembly().GetName();
-                        var version = assemblyName.Version.ToString();
-                        log4net.GlobalContext.Properties["version"] = version;
+                        log4net.GlobalContext.Properties["version"] = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                         // Set last so other threads never skip setup before the properties are in
                         // place.
                         _isInitialized = true;
